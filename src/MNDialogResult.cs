@@ -1,0 +1,9 @@
+public enum MNDialogResult
+{
+    YES,
+    NO,
+    RATED,
+    REMIND,
+    DECLINED,
+    CLOSED,
+}
