@@ -722,7 +722,7 @@ public class InGameController : MonoBehaviour
 			PlayerPrefs.SetInt ("iseightAchievments", 1);
 			Invoke ("checkIt", 2.5f);
 			
-		} else if (is5thVehicleUnlock && PlayerPrefs.GetInt ("isnineAchievments") == 0) {
+		} else if (GameManager.SharedInstance.is5thVehicleUnlock && PlayerPrefs.GetInt ("isnineAchievments") == 0) {
 			iTween.MoveTo (TEX_ACHIVEMENT9.gameObject, iTween.Hash ("x", 0f, "time", 0.8f, "delay", 0.5f, "easeType", "easeOutExpo"));
 			PlayerPrefs.SetInt ("isnineAchievments", 1);
 			Invoke ("checkIt", 2.5f);

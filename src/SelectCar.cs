@@ -90,6 +90,7 @@ public class SelectCar : MonoBehaviour {
 							// first.
 							clickCount =1;
 						}
+						iTween.MoveTo(Bikes, iTween.Hash("x", Bikes.transform.position.x - increase, "time", 0.1));
 					}
 				}
 				
@@ -210,6 +211,7 @@ public class SelectCar : MonoBehaviour {
 			{
 				clickCount =1;
 			}
+			iTween.MoveTo(Bikes, iTween.Hash("x", Bikes.transform.position.x - increase, "time", 0.1));
 		}
 		
 		// Left
@@ -220,6 +222,7 @@ public class SelectCar : MonoBehaviour {
 				if(Bikes.transform.position.x != 0)
 				{
 					clickCount--;
+					iTween.MoveTo(Bikes, iTween.Hash("x", Bikes.transform.position.x + increase, "time", 0.1));
 				}
 		}
 	}

@@ -557,6 +557,7 @@ public class UpgardeController : MonoBehaviour {
                 PlayerPrefs.SetInt ("TotalCoins", GameManager.SharedInstance.TotalCoins);
                 iTween.MoveTo (BTN_BUY.gameObject, iTween.Hash ("y", -1, "time", 0.5, "delay", 0.9, "volume", 1.0));
                 iTween.MoveTo (BTN_PLAY.gameObject, iTween.Hash ("y", 0.04, "time", 0.5, "delay", 0.9, "volume", 1.0));
+                GameManager.SharedInstance.is5thVehicleUnlock = true;
                 
                 TEX_LOCKED.gameObject.SetActive (false);
                 PlayerPrefs.SetInt ("Car5", 1);

@@ -86,7 +86,7 @@ public class ZombieController : MonoBehaviour
     {
     }
 
-    void OnTriggeeEnter(Collider other)
+    void OnTriggerEnter(Collider other)
     {
         Debug.Log("OnTriggerEnter");
         switch (other.tag)
