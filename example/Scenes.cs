@@ -246,7 +246,7 @@ public static class Scenes
 		Gui ("TEX_HELP_TEXT_2", 0.35f, -1, 450, 250);             // -> y 0.3 (first run)
 		Gui ("TEX_HELP_TEXT_3", 0.35f, 0.3f, 450, 250);
 		Gui ("BTN_OK", 0.2f, -1, 140, 60);                        // y 0.27:  256..396 x 216..276
-		Gui ("TEX_MASSAGE", 0.41f, 0.7f, 0, 0);                   // sized by the scale its script tweens
+		Gui ("TEX_MASSAGE", 0.41f, 0.7f, 0, 0).color = new Color (1, 1, 1, 0);   // faded and scaled in by its script
 		var banners = new GUITexture[10];
 		for (int i = 0; i < 10; i++)
 			banners [i] = Gui ("TEX_ACHIVEMENT" + (i + 1), -1, 0.72f, 360, 80);   // -> x 0, then back to -1

@@ -24,9 +24,7 @@ public class AnimController : MonoBehaviour {
 		ZombieTexture = new Material[2];
 		ZombieTexture[0] = Resources.Load("Materials/Male1") as Material;
 		ZombieTexture[1] = Resources.Load("Materials/Male2") as Material;
-		// Looks up the renderer by scene path, so every instance skins the first object found at
-		// that path, not necessarily its own child.
-		GameObject.Find ("ZombieMale/zombi-male_v1").GetComponent<Renderer>().material = ZombieTexture[isrov];
+		transform.Find ("zombi-male_v1").GetComponent<Renderer>().material = ZombieTexture[isrov];
 		anim.SetInteger ("isOne", isrov);
 	}
 

@@ -105,47 +105,40 @@ public class iTween : MonoBehaviour
 			Complete ();
 	}
 
+	// The position for a move, the scale for a scale.
+	Vector3 Current {
+		get { return kind == Kind.Move ? transform.position : transform.localScale; }
+		set {
+			if (kind == Kind.Move)
+				transform.position = value;
+			else
+				transform.localScale = value;
+		}
+	}
+
 	void TakeStart ()
 	{
-		switch (kind) {
-		case Kind.Move:
-			fromX = transform.position.x;
-			fromY = transform.position.y;
-			break;
-		case Kind.Scale:
-			fromX = transform.localScale.x;
-			fromY = transform.localScale.y;
-			break;
-		case Kind.Fade:
+		if (kind == Kind.Fade) {
 			fromX = GetAlpha (gameObject);
-			break;
+			return;
 		}
+		fromX = Current.x;
+		fromY = Current.y;
 	}
 
 	void Apply (float t)
 	{
-		switch (kind) {
-		case Kind.Move:
-			Vector3 position = transform.position;
-			if (hasX)
-				position.x = Lerp (fromX, toX, t);
-			if (hasY)
-				position.y = Lerp (fromY, toY, t);
-			transform.position = position;
-			break;
-		case Kind.Scale:
-			Vector3 scale = transform.localScale;
-			if (hasX)
-				scale.x = Lerp (fromX, toX, t);
-			if (hasY)
-				scale.y = Lerp (fromY, toY, t);
-			transform.localScale = scale;
-			break;
-		case Kind.Fade:
+		if (kind == Kind.Fade) {
 			if (hasX)
 				SetAlpha (gameObject, Lerp (fromX, toX, t));
-			break;
+			return;
 		}
+		Vector3 value = Current;
+		if (hasX)
+			value.x = Lerp (fromX, toX, t);
+		if (hasY)
+			value.y = Lerp (fromY, toY, t);
+		Current = value;
 	}
 
 	void Complete ()

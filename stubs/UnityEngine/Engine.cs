@@ -276,18 +276,18 @@ namespace UnityEngine
 			MethodInfo method = Find (target.GetType (), name, value != null) ?? Find (target.GetType (), name, value == null);
 			if (method == null)
 				return null;
-			object[] args = new object[method.GetParameters ().Length];
-			if (args.Length == 1) {
-				Type type = method.GetParameters () [0].ParameterType;
-				args [0] = value == null || type.IsInstanceOfType (value) ? value : Convert.ChangeType (value, type);
-			}
 			try {
+				object[] args = new object[method.GetParameters ().Length];
+				if (args.Length == 1) {
+					Type type = method.GetParameters () [0].ParameterType;
+					args [0] = value == null || type.IsInstanceOfType (value) ? value : Convert.ChangeType (value, type);
+				}
 				object result = method.Invoke (target, args);
 				if (result is IEnumerator routine && (name == "Start" || name == "Awake"))
 					return ((MonoBehaviour)target).StartCoroutine (routine);
 				return result;
-			} catch (TargetInvocationException e) {
-				Report (e.InnerException);
+			} catch (Exception e) {
+				Report (e is TargetInvocationException ? e.InnerException : e);
 				return null;
 			}
 		}
