@@ -110,7 +110,6 @@ namespace UnityEngine
 							if (t >= 0 && t < best) {
 								best = t;
 								hitInfo.collider = box;
-								hitInfo.distance = t;
 							}
 						}
 			return hitInfo.collider != null;

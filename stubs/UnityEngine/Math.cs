@@ -102,8 +102,6 @@ namespace UnityEngine
 
 		public static Matrix4x4 TRS (Vector3 pos, Quaternion q, Vector3 s) { return new Matrix4x4 { translation = pos, scale = s }; }
 
-		public Vector3 MultiplyPoint (Vector3 p) { return new Vector3 (p.x * scale.x + translation.x, p.y * scale.y + translation.y, p.z * scale.z + translation.z); }
-
 		internal Vector3 InversePoint (Vector3 p) { return new Vector3 ((p.x - translation.x) / scale.x, (p.y - translation.y) / scale.y, p.z); }
 	}
 
@@ -117,7 +115,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Collider collider;
-		public float distance;
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 	}
 

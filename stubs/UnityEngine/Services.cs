@@ -135,8 +135,6 @@ namespace UnityEngine
 
 		public static string GetString (string key, string defaultValue = "") { return prefs.TryGetValue (key, out string v) ? v : defaultValue; }
 
-		public static bool HasKey (string key) { return prefs.ContainsKey (key); }
-
 		public static void DeleteAll ()
 		{
 			prefs.Clear ();
