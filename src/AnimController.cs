@@ -29,14 +29,19 @@ public class AnimController : MonoBehaviour {
 	}
 
 	private float pos;
+	private bool isGroaning;
 
 	void Update () {
 		if (Application.loadedLevelName == "InGame") {
-			// Runs every frame, so while the target stays within 20 units a new random groan is
-			// requested each frame.
+			// Runs every frame, but a random groan is requested only on the frame the target comes
+			// within 20 units.
 			float distance = Vector3.Distance (CameraMove.SharedInstance.Target.transform.position, transform.position);
 			if (distance < 20 && InGameController.SharedInstance.isStartGame && !InGameController.SharedInstance.isGameOver) {
-				getSound();
+				if (!isGroaning)
+					getSound();
+				isGroaning = true;
+			} else {
+				isGroaning = false;
 			}		
 		}
 	}

@@ -457,9 +457,8 @@ public class InGameController : MonoBehaviour
 			SetToDeactivPauseUI ();
 		}
 		if (BTN_RATEMEOK.GetScreenRect ().Contains (mPosition)) {
-			// True unless both panels are active at once, so this check does not stop taps on the
-			// rate-me buttons.
-			if (!PauseUI.activeInHierarchy || !TryAgainUI.activeInHierarchy) {
+			// The rate-me buttons answer only while their panel is shown.
+			if (RateMeUI.activeInHierarchy) {
 					
 				print ("Rate me Ok");
 				Application.OpenURL ("https://play.google.com/store/apps/details?id=com.example.zombieroad3d&hl=en");
@@ -472,7 +471,7 @@ public class InGameController : MonoBehaviour
 			}
 		}
 		if (BTN_RATEMECLOSE.GetScreenRect ().Contains (mPosition)) {
-			if (!PauseUI.activeInHierarchy || !TryAgainUI.activeInHierarchy) {
+			if (RateMeUI.activeInHierarchy) {
 					
 				print ("Rate me Close");
 				SetToDeActiveRateMeUI ();

@@ -114,9 +114,12 @@ public class PatternManager : MonoBehaviour
     public void setPreviousPatternOff()
     {
         // Turns off the section two steps back, leaving the current and previous sections active.
-        if ((previousPatternId - 1) >= 0)
+        // In random mode that is not always previousPatternId - 1, so any section that is neither
+        // current nor previous is turned off.
+        for (int i = 0; i < Patterns.Length; i++)
         {
-            Patterns[previousPatternId - 1].gameObject.SetActive(false);
+            if (i != currentPatternId && i != previousPatternId)
+                Patterns[i].gameObject.SetActive(false);
         }                
     }
 

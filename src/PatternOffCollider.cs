@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Linq;
 
 /// <summary>
 /// Trigger at a section's end that clears obstacle groups under parentGO once the player passes.
@@ -30,7 +31,9 @@ public class PatternOffCollider : MonoBehaviour {
 	}
 
 	void DeleteAllChildren() {
-		foreach(Transform child in parentGO.transform) {
+		// A copy of the children, since detaching a child while walking the transform skips the
+		// next one.
+		foreach(Transform child in parentGO.transform.Cast<Transform>().ToArray()) {
 			// These groups are destroyed, while groups 04 to 06 are only detached, so they survive
 			// and can be reused.
 			if(child.gameObject.name == "ObstaclePattern" || child.gameObject.name =="ObstaclePattern01")

@@ -15,8 +15,10 @@ public class PointController : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		// Screen position is taken once on enable, so the label stays put if the camera moves.
+		// Screen position is taken once on enable, so the label stays put if the camera moves. Screen
+		// y counts up from the bottom and GUI y down from the top, so it is flipped for OnGUI.
 		ScreenPosition = Camera.main.WorldToScreenPoint(InGameController.SharedInstance.pointPosition);
+		ScreenPosition.y = Screen.height - ScreenPosition.y;
 		targetPosition = 20;
 		
 		SoundManager.playSound(SOUND_CLIP.BUTTON_CLICK, transform, 1.0f, false);

@@ -434,6 +434,7 @@ public class UpgardeController : MonoBehaviour {
             iTween.MoveTo (TEX_COIN.gameObject, iTween.Hash ("y", -2, "time", 0.5, "delay", 0.5, "volume", 1.0, "easeType", "easeOutExpo"));
         } else {
             COINS1.text = Coinsvalue.ToString ();
+            TEX_COIN.gameObject.SetActive (true);
             iTween.MoveTo (TEX_COIN.gameObject, iTween.Hash ("y", 0.16, "time", 0.5, "delay", 0.5, "volume", 1.0, "easeType", "easeOutExpo"));
         }
             

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -20,7 +21,7 @@ public class ZombieTests : GameTest
 			body => Assert.Contains (body.GetComponent<Renderer> ().material?.name, new[] { "Male1", "Male2" }));
 
 		string heard = Run ("wait 0.3");
-		Assert.Contains ("play MainCamera: ZOMBIE", heard);
+		Assert.Single (Regex.Matches (heard, "play MainCamera: ZOMBIE"));   // one groan as it comes near
 		Assert.Contains ("play MainCamera: CAR_HIT2 once", heard);
 		Assert.True (Bool (zombie, "isHit1") ^ Bool (zombie, "isHit2"));
 		Assert.False (zombie.GetComponent<BoxCollider> ().enabled);
@@ -30,7 +31,9 @@ public class ZombieTests : GameTest
 		Assert.True (Obj ("PointController").activeSelf);
 		Assert.Equal (zombie.transform.position + new Vector3 (0, 7, -20), InGameController.SharedInstance.pointPosition);
 		Run ("wait 0.1");
-		Assert.Contains ("+5", Engine.Labels);
+		// The label floats up from the zombie's point, GUI y counting down from the top.
+		Rect label = Engine.LabelRects [Engine.Labels.IndexOf ("+5")];
+		Assert.InRange (label.y - (Screen.height - Camera.main.WorldToScreenPoint (InGameController.SharedInstance.pointPosition).y), 3, 23);
 		Assert.Equal ("KILLED : 1", Text ("KILLED"));
 		Run ("wait 0.4");
 		Assert.False (Obj ("PointController").activeSelf);

@@ -31,8 +31,9 @@ namespace UnityEngine
 		/// <summary>Every live GameObject of the scene, active or not, in creation order.</summary>
 		public static IReadOnlyList<GameObject> Objects { get { return objects; } }
 
-		/// <summary>The texts of the GUI.Label calls of the last frame.</summary>
+		/// <summary>The texts of the GUI.Label calls of the last frame, and where each was drawn (GUI space).</summary>
 		public static readonly List<string> Labels = new List<string> ();
+		public static readonly List<Rect> LabelRects = new List<Rect> ();
 
 		public static void Reset ()
 		{
@@ -44,6 +45,7 @@ namespace UnityEngine
 			coroutines.Clear ();
 			touching.Clear ();
 			Labels.Clear ();
+			LabelRects.Clear ();
 			pendingLevel = null;
 			Time.Reset ();
 			Input.Reset ();
@@ -89,6 +91,7 @@ namespace UnityEngine
 			RunInvokes ();
 			RunCoroutines (false);
 			Labels.Clear ();
+			LabelRects.Clear ();
 			foreach (Component c in Live ())
 				if (c is MonoBehaviour mb && mb.started && mb.enabled && !mb.destroyed && Find (mb.GetType (), "OnGUI", false) != null) {
 					GUI.Reset ();

@@ -214,7 +214,7 @@ namespace UnityEngine
 		public static GUIStyle none { get { return new GUIStyle (); } }
 	}
 
-	/// <summary>Draws nothing. Label texts are kept for the host; a Button is pressed on the frame the mouse is released inside it.</summary>
+	/// <summary>Draws nothing. Label texts and places are kept for the host; a Button is pressed on the frame the mouse is released inside it.</summary>
 	public static class GUI
 	{
 		public static int depth;
@@ -240,7 +240,11 @@ namespace UnityEngine
 
 		public static void EndGroup () { groups.Pop (); }
 
-		public static void Label (Rect position, string text, GUIStyle style) { Engine.Labels.Add (text); }
+		public static void Label (Rect position, string text, GUIStyle style)
+		{
+			Engine.Labels.Add (text);
+			Engine.LabelRects.Add (InGroup (position));
+		}
 
 		public static void DrawTexture (Rect position, Texture image) { }
 
@@ -257,8 +261,13 @@ namespace UnityEngine
 			foreach (Rect group in groups)
 				if (!group.Contains (mouse))
 					return false;
+			return InGroup (position).Contains (mouse);
+		}
+
+		static Rect InGroup (Rect position)
+		{
 			Vector2 offset = groups.Count > 0 ? new Vector2 (groups.Peek ().x, groups.Peek ().y) : new Vector2 (0, 0);
-			return new Rect (position.x + offset.x, position.y + offset.y, position.width, position.height).Contains (mouse);
+			return new Rect (position.x + offset.x, position.y + offset.y, position.width, position.height);
 		}
 	}
 }
