@@ -87,9 +87,9 @@ public class AnimController : MonoBehaviour {
 			// seconds later.
 			GetComponent<BoxCollider>().enabled = false;
 			pos = transform.position.y + 12;
-			GameObject blood = Instantiate(Resources.Load ("PREFABS/HitSmash"), 
+			Instantiate(Resources.Load ("PREFABS/HitSmash"), 
 			                               new Vector3(transform.position.x, pos, transform.position.z-2), 
-			                               Quaternion.identity) as GameObject;
+			                               Quaternion.identity);
 
 			if (!InGameController.SharedInstance.isGameOver) {
 				InGameController.SharedInstance.pointPosition = new Vector3 (transform.position.x, pos - 5, transform.position.z - 20);
@@ -113,9 +113,9 @@ public class AnimController : MonoBehaviour {
 			} else {
 				anim.SetBool ("isShoot2", true);
 			}
-			GameObject blood = Instantiate(Resources.Load ("PREFABS/BloodSplat"), 
+			Instantiate(Resources.Load ("PREFABS/BloodSplat"), 
 			                               new Vector3(transform.position.x, transform.position.y+12, transform.position.z-2), 
-			                               Quaternion.identity) as GameObject;
+			                               Quaternion.identity);
 			InGameController.SharedInstance.ZombieHitCount ++;
 			// The bullet path leaves the collider enabled; sinking the body to y -5 is what takes
 			// it out of play for 20 seconds.

@@ -490,7 +490,7 @@ public class InGameController : MonoBehaviour
 	{
 		// distCovered is compared as a float. The new-best badge fades in and tweens to zero scale
 		// after a 1.9 s delay.
-		bestScore = (float)CarControlScript1.SharedInstance.distCovered;
+		bestScore = CarControlScript1.SharedInstance.distCovered;
 		if (bestScore > PlayerPrefs.GetFloat ("BestScore")) {
 			PlayerPrefs.SetFloat ("BestScore", bestScore);
 			iTween.FadeTo (TEX_NEWBEST.gameObject, iTween.Hash ("alpha", 0.8, "time", 0.1, "delay", 1.9, "easetype", "easeOutQuint"));
@@ -510,7 +510,7 @@ public class InGameController : MonoBehaviour
 		// One coin per unit of distance, truncated, plus 10 to 19 coins per kill. Random.Range
 		// with ints excludes the upper bound, and one roll covers all kills. Example: 123 M and 5
 		// kills at a roll of 14 give 123 + 70 = 193.
-		distanceCoins = (int)(float)CarControlScript1.SharedInstance.distCovered;
+		distanceCoins = CarControlScript1.SharedInstance.distCovered;
 		int perHitCoins = UnityEngine.Random.Range (10, 20);
 
 		zombieKilledCoins = ZombieHitCount * perHitCoins;
@@ -576,7 +576,7 @@ public class InGameController : MonoBehaviour
 			isOnce = true;
 		}
 		
-		TEXT_DISTANCE.text = CarControlScript1.SharedInstance.distCovered.ToString () + " M".ToString ();
+		TEXT_DISTANCE.text = CarControlScript1.SharedInstance.distCovered.ToString () + " M";
 		TEXT_ZOMBIE_KILLED.text = ZombieHitCount.ToString ();
 		
 		BEST_SCORE.text = PlayerPrefs.GetFloat ("BestScore").ToString () + " M";

@@ -1,5 +1,4 @@
 using UnityEngine;
-using System.Linq.Expressions;
 
 /// <summary>
 /// Chains road sections end to end: each new section is placed at the head of the previous one, and

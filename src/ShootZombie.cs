@@ -64,10 +64,8 @@ public class ShootZombie : MonoBehaviour {
 				{
 					if(GUI.Button(new Rect(50,595,136,136), BTN_LEFT_FIRE, GUIStyle.none))
 					{
-						Rigidbody rocketInstance;
-						// The Rigidbody cast result is unused; the bullet prefab spawns at this
-						// transform's pose.
-						rocketInstance = Instantiate(Resources.Load("PREFABS/BulletLeft"), transform.position, transform.rotation) as Rigidbody;
+						// The bullet prefab spawns at this transform's pose.
+						Instantiate(Resources.Load("PREFABS/BulletLeft"), transform.position, transform.rotation);
 						
 						SoundManager.playSound(SOUND_CLIP.MISSILE_CAR,transform,1.0f,false);
 						MuzzleLeft.gameObject.SetActive(true);
@@ -80,9 +78,8 @@ public class ShootZombie : MonoBehaviour {
 				{
 					if (GUI.Button (new Rect (1100, 595, 136, 136), BTN_RIGHT_FIRE, GUIStyle.none))
 					{				
-						Rigidbody rocketInstance;
-						rocketInstance 					= Instantiate(Resources.Load("PREFABS/BulletRight"),
-											transform.position, transform.rotation) as Rigidbody;
+						Instantiate(Resources.Load("PREFABS/BulletRight"),
+											transform.position, transform.rotation);
 						
 						SoundManager.playSound(SOUND_CLIP.MISSILE_CAR,transform,1.0f,false);
 						MuzzleRight.gameObject.SetActive(true);

@@ -264,7 +264,7 @@ public class UpgardeController : MonoBehaviour {
     void Update ()
     {
         if (Input.GetMouseButtonDown (0)) {
-            TapControl ((Vector2)Input.mousePosition);
+            TapControl (Input.mousePosition);
         }       
         // The balance is rewritten every frame, so a coin change made anywhere, such as a purchase
         // here, shows at once.
@@ -440,7 +440,7 @@ public class UpgardeController : MonoBehaviour {
             
         // vehicleName is only set inside the switch, so an unmatched vehicle number shows the last
         // name.
-        VEHICLE_NAME.text = vehicleName.ToString ();
+        VEHICLE_NAME.text = vehicleName;
     }
     
     void TapControl (Vector2 mPosition){
