@@ -20,12 +20,12 @@ public class AnimController : MonoBehaviour {
 
 		// Unity's int Random.Range excludes the max, so this is 0 or 1 and indexes one of the two
 		// materials loaded below.
-		int isrov = Random.Range (0, 2);
+		int variant = Random.Range (0, 2);
 		ZombieTexture = new Material[2];
 		ZombieTexture[0] = Resources.Load("Materials/Male1") as Material;
 		ZombieTexture[1] = Resources.Load("Materials/Male2") as Material;
-		transform.Find ("zombi-male_v1").GetComponent<Renderer>().material = ZombieTexture[isrov];
-		anim.SetInteger ("isOne", isrov);
+		transform.Find ("zombi-male_v1").GetComponent<Renderer>().material = ZombieTexture[variant];
+		anim.SetInteger ("isOne", variant);
 	}
 
 	private float pos;
@@ -77,8 +77,8 @@ public class AnimController : MonoBehaviour {
 	void OnTriggerEnter (Collider other){
 		if (other.gameObject.tag == "Player") {
 			// Yields 1 or 2, picking between the two knock-down animations with even odds.
-			int anstState = Random.Range(1,3);
-			if (anstState == 1) {
+			int animState = Random.Range(1,3);
+			if (animState == 1) {
 				anim.SetBool ("isHit1", true);
 			} else {
 				anim.SetBool ("isHit2", true);
@@ -107,8 +107,8 @@ public class AnimController : MonoBehaviour {
 			Invoke ("goToIdleState", 10f);
 		}
 		if (other.gameObject.tag == "bullet") {
-			int anstState = Random.Range(1,3);
-			if (anstState == 1) {
+			int animState = Random.Range(1,3);
+			if (animState == 1) {
 				anim.SetBool ("isShoot1", true);
 			} else {
 				anim.SetBool ("isShoot2", true);
@@ -138,8 +138,8 @@ public class AnimController : MonoBehaviour {
 		anim.SetBool ("isShoot1", false);
 		anim.SetBool ("isShoot2", false);
 		transform.position = new Vector3 (transform.position.x, 0.0f, transform.position.z);
-		int isrov = Random.Range (0, 2);
-		anim.SetInteger ("isOne", isrov);
+		int variant = Random.Range (0, 2);
+		anim.SetInteger ("isOne", variant);
 	}
 
 	void OnTriggerExit(Collider other) {
